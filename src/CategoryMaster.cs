@@ -9,7 +9,6 @@ using Bralerio.AppServices.IBridge.VMGold ;
 using Bralerio.AppServices.BridgeFactory.VMGold ;
 using Bralerio.Shared.VMGold ;
 using Bralerio.Shared ;
-using Bralerio.Windows.Forms.Common ;
 using Bralerio.Windows.Forms.InfragisticsExtended ;
 
 namespace  Bralerio.Windows.Forms.VMGold
@@ -140,6 +139,7 @@ namespace  Bralerio.Windows.Forms.VMGold
             this.ulDescrpttxt.ShowOverflowIndicator = true;
             this.ulDescrpttxt.Size = new System.Drawing.Size(267, 22);
             this.ulDescrpttxt.TabIndex = 37;
+            this.ulDescrpttxt.TextChanged += new System.EventHandler(this.ulDescrpttxt_TextChanged);
             // 
             // ulDescrptlbl
             // 

@@ -10,7 +10,6 @@ using Bralerio.AppServices.BridgeFactory.VMGold ;
 using Bralerio.AppServices.IBridge.VMGold ;
 using Bralerio.Shared.VMGold ;
 using Bralerio.Windows.Forms.InfragisticsExtended ;
-using Bralerio.Windows.Forms.Common;
 
 
 

@@ -36,7 +36,7 @@ namespace Bralerio.Windows.Forms.VMGold
 			{
 				InitializeComponent();
 			}
-			catch(Exception exc)
+			catch(System.Exception exc)
 			{
 				ProcessError(exc);
 			}

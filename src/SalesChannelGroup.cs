@@ -6,9 +6,7 @@ using Bralerio.AppServices.Exception;
 using Bralerio.AppServices.BridgeFactory.VMGold;
 using Bralerio.AppServices.IBridge.VMGold;
 using Bralerio.Shared.VMGold;
-using Bralerio.Shared.VMGold.ApplicationUser.Common;
 using Bralerio.Shared.VMGold.ApplicationUser;
-using Bralerio.Shared.VMGold.Common;
 using Bralerio.Windows.Forms.InfragisticsExtended;
 using Exception = Bralerio.AppServices.Exception.Exception;
 
