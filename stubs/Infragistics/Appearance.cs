@@ -1,6 +1,7 @@
 // Stand-in for Infragistics.Win.Appearance (commercial, not served by any registry here):
 // only the members the VMGold screens use, applied by the stand-in controls beside it.
 using System.Drawing;
+using System.Windows.Forms;
 
 namespace Infragistics.Win
 {
@@ -28,6 +29,15 @@ namespace Infragistics.Win
 		/// Text colour while the control is disabled.
 		/// </summary>
 		public Color ForeColorDisabled { get; set; }
+
+		/// <summary>
+		/// Gives a control the background colour, when one is set.
+		/// </summary>
+		internal void ApplyBackColor(Control control)
+		{
+			if (!this.BackColor.IsEmpty)
+				control.BackColor = this.BackColor;
+		}
 	}
 
 	/// <summary>

@@ -21,8 +21,7 @@ namespace Infragistics.Win.Misc
 			set
 			{
 				this.appearance = value;
-				if (!value.BackColor.IsEmpty)
-					this.BackColor = value.BackColor;
+				value.ApplyBackColor(this);
 			}
 		}
 

@@ -38,6 +38,13 @@ namespace VMGold.Tests
 				screen.Type(master.Fields[i], values[i]);
 		}
 
+		private static void Add(ScreenDriver screen, Master master)
+		{
+			screen.Click("New");
+			Enter(screen, master, master.Values);
+			screen.Click("Save");
+		}
+
 		private static void AssertStored(Master master, string[] values)
 		{
 			DataRow row = Assert.Single(ScreenDriver.Rows(master.Table));
@@ -61,9 +68,7 @@ namespace VMGold.Tests
 			{
 				using (ScreenDriver screen = new ScreenDriver(screenName))
 				{
-					screen.Click("New");
-					Enter(screen, master, master.Values);
-					screen.Click("Save");
+					Add(screen, master);
 					AssertStored(master, master.Values);
 
 					screen.Click("Edit");
@@ -115,9 +120,7 @@ namespace VMGold.Tests
 			{
 				using (ScreenDriver screen = new ScreenDriver(screenName))
 				{
-					screen.Click("New");
-					Enter(screen, master, master.Values);
-					screen.Click("Save");
+					Add(screen, master);
 
 					screen.Answer(YesThenNoAtLast(master.Prompts));
 					screen.Click("Delete");

@@ -46,6 +46,8 @@ namespace VMGold.Tests
 					BaseDataEntryForm screen = Application.OpenForms.OfType<BaseDataEntryForm>().FirstOrDefault();
 					if (screen == null)
 						return;
+					// Once the screen has loaded, the first idle reads what it shows and ends the run;
+					// ExitThread ends it even when a load error left a nested loop running.
 					shown = shown ?? screen.Controls.Find("utxtRatingID", true).Single().Text + " " + screen.Controls.Find("utxtRatingDescription", true).Single().Text;
 					Application.ExitThread();
 				};
