@@ -88,7 +88,7 @@ namespace VMGold.Tests
 
 		public void Click(string button)
 		{
-			ToolStripItem item = Form.Controls.OfType<ToolStrip>().Single().Items["tsb" + button];
+			ToolStripItem item = ToolbarButton(button);
 			Assert.True(item.Enabled, button + " is disabled");
 			item.PerformClick();
 			Application.DoEvents();
@@ -124,7 +124,7 @@ namespace VMGold.Tests
 
 		public bool Enabled(string button)
 		{
-			return Form.Controls.OfType<ToolStrip>().Single().Items["tsb" + button].Enabled;
+			return ToolbarButton(button).Enabled;
 		}
 
 		public void Dispose()
@@ -133,6 +133,11 @@ namespace VMGold.Tests
 			Form.Close();
 			Form.Dispose();
 			Assert.Empty(Unexpected);
+		}
+
+		private ToolStripItem ToolbarButton(string name)
+		{
+			return Form.Controls.OfType<ToolStrip>().Single().Items["tsb" + name];
 		}
 
 		private Control Field(string name)
