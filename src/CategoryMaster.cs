@@ -255,8 +255,6 @@ namespace  Bralerio.Windows.Forms.VMGold
 		/// <param name="newMode">The new mode that is requested for the form to set with</param>
 		public override void SetMode(Mode newMode)
 		{
-			// This holds the mode from before the base call. Nothing below reads it.
-			Mode thisMode = this.Mode;
 			try
 			{
 				base.SetMode (newMode);

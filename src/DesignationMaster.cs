@@ -252,8 +252,6 @@ namespace Bralerio.Windows.Forms.VMGold
 		/// </summary>
 		public override void SetMode(Mode newMode)
 		{
-			// The previous mode is saved here but is not used after the switch.
-			Mode CurrentMode = base.Mode;
 			try
 			{
 			

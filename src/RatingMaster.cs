@@ -269,7 +269,6 @@ namespace Bralerio.Windows.Forms.VMGold
 
 		public override void SetMode(Mode newMode)
 		{
-			Mode oldMode=Mode;
 			try
 			{
 				base.SetMode(newMode);
