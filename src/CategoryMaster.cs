@@ -68,7 +68,7 @@ namespace  Bralerio.Windows.Forms.VMGold
 				// before SetPrimaryKeyTable runs, because that is where this method is first
 				// called.
 				factory = new DEMasterBridgeFactory( this.DataLibrary ) ;
-				this.idemasterBridge = (IDEMasterBridge) factory.GetDEMasterBridge( DEMasters.Category)  ;
+				this.idemasterBridge = factory.GetDEMasterBridge( DEMasters.Category)  ;
 			}
 			catch 
 			{

@@ -58,7 +58,7 @@ namespace Bralerio.Windows.Forms.VMGold
                 factory = new DEMasterBridgeFactory(this.DataLibrary);
                 // This bridge is typed to the Department master. The rest of the form only talks
                 // to the IDEMasterBridge interface.
-                this.idemasterBridge = (IDEMasterBridge)factory.GetDEMasterBridge(DEMasters.Department);
+                this.idemasterBridge = factory.GetDEMasterBridge(DEMasters.Department);
             }
             catch
             {

@@ -2,7 +2,6 @@ using System;
 using System.Drawing;
 using System.ComponentModel;
 using System.Windows.Forms;
-using System.Data;
 using Bralerio.AppServices.Exception;
 using Bralerio.AppServices.BridgeFactory.VMGold;
 using Bralerio.AppServices.IBridge.VMGold;
@@ -49,11 +48,8 @@ namespace Bralerio.Windows.Forms.VMGold
 			DEMasterBridgeFactory objFactory=null;
 			try
 			{
-				//--To check which DEMaster should be used for rating
-				DEMasters demasters=Bralerio.Shared.VMGold.DEMasters.Rating;
-
 				objFactory=new DEMasterBridgeFactory(this.DataLibrary);//--To get factory of dataentrymaster
-				idemasterBridge=objFactory.GetDEMasterBridge(demasters);//--To get master bridge for rating
+				idemasterBridge=objFactory.GetDEMasterBridge(DEMasters.Rating);//--To get master bridge for rating
 			}
 			catch
 			{
@@ -253,12 +249,10 @@ namespace Bralerio.Windows.Forms.VMGold
 			{
 				base.RefreshData();
 
-				DataRow dr;	
-				dr=base.CurrentDataRow;
 				// Null database values are mapped through IsNull before conversion so the text
 				// boxes get a string rather than DBNull.
-				this.utxtRatingID.Text=Convert.ToString(Bralerio.Shared.DBLibrary.IsNull(dr["ratiCode"],typeof(String)));
-				this.utxtRatingDescription.Text=Convert.ToString(Bralerio.Shared.DBLibrary.IsNull(dr["Description"],typeof(String)));
+				this.utxtRatingID.Text=Convert.ToString(Bralerio.Shared.DBLibrary.IsNull(base.CurrentDataRow["ratiCode"],typeof(String)));
+				this.utxtRatingDescription.Text=Convert.ToString(Bralerio.Shared.DBLibrary.IsNull(base.CurrentDataRow["Description"],typeof(String)));
 				
 			}
 			catch(SystemException exc)
@@ -389,13 +383,11 @@ namespace Bralerio.Windows.Forms.VMGold
 				if(exp.Errors.Filter(ErrorTypes.Validation).Count > 0)
 				{
 					int errorNumber=0;
-					Bralerio.AppServices.Exception.Error err;
 					// Only the first validation error takes focus; later ones just set their error
 					// icon. The sources "ratiCode" and "ratiDesc" must match the strings used
 					// above, or the error is silently not shown.
-					foreach(object var in exp.Errors.Filter(ErrorTypes.Validation))
+					foreach(Error err in exp.Errors.Filter(ErrorTypes.Validation))
 					{
-						err=(Bralerio.AppServices.Exception.Error)var;
 						switch(err.ErrorSource.Trim()) 
 						{
 							case "ratiCode":
