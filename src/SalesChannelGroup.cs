@@ -19,9 +19,9 @@ namespace Bralerio.Windows.Forms.VMGold
 	public class SalesChannelGroup: BaseDataEntryForm
 	{
 
-		private Infragistics.Win.Misc.UltraGroupBox ugbFundClass;
-		private Infragistics.Win.Misc.UltraLabel ulblFundClassType;
-		private Infragistics.Win.Misc.UltraLabel ultraLabel1;
+		private Infragistics.Win.Misc.UltraGroupBox ugbSalesChanGroup;
+		private Infragistics.Win.Misc.UltraLabel ulblSalesChanGroupDesc;
+		private Infragistics.Win.Misc.UltraLabel ulblSalesChanGroupCode;
 		private UltraTextBoxEx utxtSalesChanGroupDesc;
 		private UltraTextBoxEx utxtSalesChanGroupCode;
 
@@ -92,31 +92,31 @@ namespace Bralerio.Windows.Forms.VMGold
 			Infragistics.Win.Appearance appearance3 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance4 = new Infragistics.Win.Appearance();
 			Infragistics.Win.Appearance appearance5 = new Infragistics.Win.Appearance();
-			this.ugbFundClass = new Infragistics.Win.Misc.UltraGroupBox();
+			this.ugbSalesChanGroup = new Infragistics.Win.Misc.UltraGroupBox();
 			this.utxtSalesChanGroupDesc = new Bralerio.Windows.Forms.InfragisticsExtended.UltraTextBoxEx();
-			this.ulblFundClassType = new Infragistics.Win.Misc.UltraLabel();
+			this.ulblSalesChanGroupDesc = new Infragistics.Win.Misc.UltraLabel();
 			this.utxtSalesChanGroupCode = new Bralerio.Windows.Forms.InfragisticsExtended.UltraTextBoxEx();
-			this.ultraLabel1 = new Infragistics.Win.Misc.UltraLabel();
-			((System.ComponentModel.ISupportInitialize)(this.ugbFundClass)).BeginInit();
-			this.ugbFundClass.SuspendLayout();
+			this.ulblSalesChanGroupCode = new Infragistics.Win.Misc.UltraLabel();
+			((System.ComponentModel.ISupportInitialize)(this.ugbSalesChanGroup)).BeginInit();
+			this.ugbSalesChanGroup.SuspendLayout();
 			((System.ComponentModel.ISupportInitialize)(this.utxtSalesChanGroupDesc)).BeginInit();
 			((System.ComponentModel.ISupportInitialize)(this.utxtSalesChanGroupCode)).BeginInit();
 			this.SuspendLayout();
 			// 
-			// ugbFundClass
+			// ugbSalesChanGroup
 			// 
 			appearance1.BackColor = System.Drawing.Color.White;
 			appearance1.BorderColor = System.Drawing.Color.FromArgb(((System.Byte)(126)), ((System.Byte)(126)), ((System.Byte)(126)));
-			this.ugbFundClass.Appearance = appearance1;
-			this.ugbFundClass.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.RoundedCompact;
-			this.ugbFundClass.Controls.Add(this.utxtSalesChanGroupDesc);
-			this.ugbFundClass.Controls.Add(this.ulblFundClassType);
-			this.ugbFundClass.Controls.Add(this.utxtSalesChanGroupCode);
-			this.ugbFundClass.Controls.Add(this.ultraLabel1);
-			this.ugbFundClass.Location = new System.Drawing.Point(8, 10);
-			this.ugbFundClass.Name = "ugbFundClass";
-			this.ugbFundClass.Size = new System.Drawing.Size(328, 78);
-			this.ugbFundClass.TabIndex = 1;
+			this.ugbSalesChanGroup.Appearance = appearance1;
+			this.ugbSalesChanGroup.BorderStyle = Infragistics.Win.Misc.GroupBoxBorderStyle.RoundedCompact;
+			this.ugbSalesChanGroup.Controls.Add(this.utxtSalesChanGroupDesc);
+			this.ugbSalesChanGroup.Controls.Add(this.ulblSalesChanGroupDesc);
+			this.ugbSalesChanGroup.Controls.Add(this.utxtSalesChanGroupCode);
+			this.ugbSalesChanGroup.Controls.Add(this.ulblSalesChanGroupCode);
+			this.ugbSalesChanGroup.Location = new System.Drawing.Point(8, 10);
+			this.ugbSalesChanGroup.Name = "ugbSalesChanGroup";
+			this.ugbSalesChanGroup.Size = new System.Drawing.Size(328, 78);
+			this.ugbSalesChanGroup.TabIndex = 1;
 			// 
 			// utxtSalesChanGroupDesc
 			// 
@@ -130,18 +130,18 @@ namespace Bralerio.Windows.Forms.VMGold
 			this.utxtSalesChanGroupDesc.TabIndex = 2;
 			this.utxtSalesChanGroupDesc.ValueChanged += new System.EventHandler(this.utxtSalesChanGroupDesc_ValueChanged);
 			// 
-			// ulblFundClassType
+			// ulblSalesChanGroupDesc
 			// 
 			appearance3.BackColor = System.Drawing.Color.Transparent;
-			this.ulblFundClassType.Appearance = appearance3;
-			this.ulblFundClassType.AutoSize = true;
-			this.ulblFundClassType.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.ulblFundClassType.Location = new System.Drawing.Point(11, 46);
-			this.ulblFundClassType.Name = "ulblFundClassType";
-			this.ulblFundClassType.Size = new System.Drawing.Size(100, 15);
-			this.ulblFundClassType.TabIndex = 1;
-			this.ulblFundClassType.Text = "Group &Description";
-			this.ulblFundClassType.UseFlatMode = Infragistics.Win.DefaultableBoolean.True;
+			this.ulblSalesChanGroupDesc.Appearance = appearance3;
+			this.ulblSalesChanGroupDesc.AutoSize = true;
+			this.ulblSalesChanGroupDesc.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.ulblSalesChanGroupDesc.Location = new System.Drawing.Point(11, 46);
+			this.ulblSalesChanGroupDesc.Name = "ulblSalesChanGroupDesc";
+			this.ulblSalesChanGroupDesc.Size = new System.Drawing.Size(100, 15);
+			this.ulblSalesChanGroupDesc.TabIndex = 1;
+			this.ulblSalesChanGroupDesc.Text = "Group &Description";
+			this.ulblSalesChanGroupDesc.UseFlatMode = Infragistics.Win.DefaultableBoolean.True;
 			// 
 			// utxtSalesChanGroupCode
 			// 
@@ -156,28 +156,28 @@ namespace Bralerio.Windows.Forms.VMGold
 			this.utxtSalesChanGroupCode.TabIndex = 1;
 			this.utxtSalesChanGroupCode.ValueChanged += new System.EventHandler(this.utxtSalesChanGroupCode_ValueChanged);
 			// 
-			// ultraLabel1
+			// ulblSalesChanGroupCode
 			// 
 			appearance5.BackColor = System.Drawing.Color.Transparent;
-			this.ultraLabel1.Appearance = appearance5;
-			this.ultraLabel1.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
-			this.ultraLabel1.Location = new System.Drawing.Point(11, 17);
-			this.ultraLabel1.Name = "ultraLabel1";
-			this.ultraLabel1.Size = new System.Drawing.Size(146, 15);
-			this.ultraLabel1.TabIndex = 1;
-			this.ultraLabel1.Text = "Group &Code";
-			this.ultraLabel1.UseFlatMode = Infragistics.Win.DefaultableBoolean.True;
+			this.ulblSalesChanGroupCode.Appearance = appearance5;
+			this.ulblSalesChanGroupCode.Font = new System.Drawing.Font("Trebuchet MS", 8.25F, System.Drawing.FontStyle.Bold, System.Drawing.GraphicsUnit.Point, ((System.Byte)(0)));
+			this.ulblSalesChanGroupCode.Location = new System.Drawing.Point(11, 17);
+			this.ulblSalesChanGroupCode.Name = "ulblSalesChanGroupCode";
+			this.ulblSalesChanGroupCode.Size = new System.Drawing.Size(146, 15);
+			this.ulblSalesChanGroupCode.TabIndex = 1;
+			this.ulblSalesChanGroupCode.Text = "Group &Code";
+			this.ulblSalesChanGroupCode.UseFlatMode = Infragistics.Win.DefaultableBoolean.True;
 			// 
 			// SalesChannelGroup
 			// 
 			this.AutoScaleBaseSize = new System.Drawing.Size(5, 14);
 			this.ClientSize = new System.Drawing.Size(346, 95);
-			this.Controls.Add(this.ugbFundClass);
+			this.Controls.Add(this.ugbSalesChanGroup);
 			this.Name = "SalesChannelGroup";
 			this.Text = "Sales Channel Group";
 			this.Closing += new System.ComponentModel.CancelEventHandler(this.SalesChannelGroup_Closing);
-			((System.ComponentModel.ISupportInitialize)(this.ugbFundClass)).EndInit();
-			this.ugbFundClass.ResumeLayout(false);
+			((System.ComponentModel.ISupportInitialize)(this.ugbSalesChanGroup)).EndInit();
+			this.ugbSalesChanGroup.ResumeLayout(false);
 			((System.ComponentModel.ISupportInitialize)(this.utxtSalesChanGroupDesc)).EndInit();
 			((System.ComponentModel.ISupportInitialize)(this.utxtSalesChanGroupCode)).EndInit();
 			this.ResumeLayout(false);
