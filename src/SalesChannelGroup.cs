@@ -435,8 +435,8 @@ namespace Bralerio.Windows.Forms.VMGold
 				}
 				else
 				{
-					// Framework exceptions with no application errors are rethrown to the caller.
-					// They are not shown here, and the throw resets the stack trace.
+					// The program's own exceptions with no application errors are rethrown to the
+					// caller. They are not shown here, and the throw resets the stack trace.
 					throw exc;
 				}
 			}
